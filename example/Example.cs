@@ -1,4 +1,3 @@
-// The engine's and the scene's part.
 using System;
 using System.Threading;
 using UnityEngine;
@@ -7,6 +6,7 @@ using UnityEngine.Advertisements;
 public static class Example {
 	public static bool Ad(string message) {
 		new GameObject("Ads").AddComponent<Ads>().gameObject.SendMessage(message);
+		Thread.Sleep(1500);
 		return Advertisement.isShowing;
 	}
 
@@ -33,7 +33,7 @@ public static class Example {
 		ground.AddComponent<MeshFilter>().mesh = ground.AddComponent<MeshCollider>().sharedMesh = new Mesh { vertices = [new(0, 0, 0), new(0, 0, 1), new(1, 0, 0), new(1, 0, 1)], triangles = [0, 1, 2, 2, 1, 3] };
 		var wheel = new GameObject("Wheel") { transform = { position = new(0.3f, 0.5f, 0.3f) } };
 		var collider = wheel.AddComponent<WheelCollider>();
-		(collider.radius, collider.sprungMass, collider.rpm) = (0.5f, 0.001f, rpm);
+		(collider.radius, collider.sprungMass, collider.rpm) = (0.5f, 300, rpm);
 		var deformer = wheel.AddComponent<WheelDirtDeformer>();
 		deformer.particles = wheel.AddComponent<ParticleSystem>();
 		wheel.SendMessage("Start");
@@ -42,7 +42,7 @@ public static class Example {
 
 	public static (Vector3[][], int, float) Ruts(float rpm) {
 		var dust = Wheel("Dirt", rpm).particles;
-		var corners = Array.ConvertAll(new int[8], _ => {
+		var corners = Array.ConvertAll(new int[20], _ => {
 			dust.gameObject.SendMessage("Update");
 			return GameObject.scene[0].GetComponent<MeshFilter>().mesh.vertices[..3];
 		});
@@ -56,6 +56,7 @@ public static class Example {
 			prefab.AddComponent<ParticleSystem>().duration = 0.2f;
 		deformer.splashSounds = Array.ConvertAll(sounds, s => new AudioClip { name = s });
 		deformer.gameObject.SendMessage("Update");
+		deformer.gameObject.SendMessage("Update");
 		Thread.Sleep(500);
 		return GameObject.scene[^1];
 	}
@@ -63,8 +64,7 @@ public static class Example {
 	public static void Main() {
 		Console.WriteLine($"ad {Ad("Start")}, level {Level()}, spray {Spray("Water")}");
 		var (corners, dust, pitch) = Ruts(5);
-		foreach (var frame in corners)
-			Console.WriteLine(string.Join(" ", frame));
+		Console.WriteLine(string.Join(" ", corners[^1]));
 		var splash = Splash(true, "splash");
 		Console.WriteLine($"dust {dust}, pitch {pitch}, splash at {splash.transform.position}, gone {!splash}");
 	}

@@ -11,9 +11,11 @@ public class Ads : MonoBehaviour {
 	}
  
 	public void ShowAd() {
-		// When no ad is ready, nothing is shown and nothing retries.
+		// When no ad is ready, this tries again a second later.
 		if (Advertisement.IsReady()) {
 			Advertisement.Show();
+		} else {
+			Invoke("ShowAd", 1);
 		}
 	}
 }

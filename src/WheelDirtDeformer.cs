@@ -16,6 +16,7 @@ public class WheelDirtDeformer : MonoBehaviour {
     private RaycastHit wheelHit;
     private float force;
     private Transform myTransform;
+    private bool inWater;
 
     public LayerMask layerMask;
 
@@ -28,7 +29,9 @@ public class WheelDirtDeformer : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Debug.DrawRay(wheel.transform.position, -wheel.transform.up, Color.red, wheel.radius * 2f);
+        Debug.DrawRay(wheel.transform.position, -wheel.transform.up * wheel.radius * 2f, Color.red);
+        bool wasInWater = inWater;
+        inWater = false;
 
         if (Physics.Raycast(wheel.transform.position, -wheel.transform.up, out wheelHit, wheel.radius * 2f, layerMask)) {
 
@@ -52,7 +55,7 @@ public class WheelDirtDeformer : MonoBehaviour {
 
                 verticies = mesh.vertices;
                 // Scales with load and wheel speed; a wheel that isn't turning leaves no rut.
-                force  = wheel.sprungMass * 10f * Mathf.Abs(wheel.rpm) * 1f;
+                force  = Mathf.Min(wheel.sprungMass * 10f * Mathf.Abs(wheel.rpm) * 1f, limit);
 
                 int triStart = wheelHit.triangleIndex * 3;
 
@@ -85,7 +88,7 @@ public class WheelDirtDeformer : MonoBehaviour {
                 particles.transform.eulerAngles = new Vector3(320, particles.transform.eulerAngles.y, particles.transform.eulerAngles.z);
             }
 
-            if (wheelHit.collider.tag == "Water") {
+            if ((inWater = wheelHit.collider.tag == "Water") && !wasInWater) {
                 Quaternion rotation = Quaternion.Euler(-90, 0, 0);
                 GameObject splash = Instantiate(waterSplashPrefab, wheelHit.point, rotation) as GameObject;
                 ParticleSystem newParticles = splash != null ? splash.GetComponent<ParticleSystem>() : null;

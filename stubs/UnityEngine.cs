@@ -12,7 +12,7 @@ namespace UnityEngine {
 		public static implicit operator bool(Object o) => o is not null && !o.destroyed;
 
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
-			var copy = new GameObject(original.name + "(Clone)") { tag = original.tag, transform = { position = position } };
+			var copy = new GameObject(original.name + "(Clone)") { transform = { position = position } };
 			foreach (var c in original.components)
 				((Component)c.MemberwiseClone()).gameObject = copy;
 			return copy;
@@ -116,17 +116,17 @@ namespace UnityEngine {
 	}
 
 	public struct Quaternion { public static Quaternion Euler(float x, float y, float z) => default; }
-	public static class Mathf { public static float Abs(float f) => Math.Abs(f); }
+	public static class Mathf { public static float Abs(float f) => Math.Abs(f); public static float Min(float a, float b) => Math.Min(a, b); }
 	public static class Random { public static int Range(int min, int max) => System.Random.Shared.Next(min, max); }
 	public struct Color { public static Color red; }
-	public static class Debug { public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { } }
+	public static class Debug { public static void DrawRay(Vector3 start, Vector3 dir, Color color) { } }
 }
 
 namespace UnityEngine.Advertisements {
 	public static class Advertisement {
 		static bool ready;
 		public static bool isShowing;
-		public static void Initialize(string gameId) => ready = true;
+		public static void Initialize(string gameId) => Object.After(0.5f, () => ready = true);
 		public static bool IsReady() => ready;
 		public static void Show() => isShowing = true;
 	}

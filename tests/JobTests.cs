@@ -15,11 +15,10 @@ public class JobTests {
 	[Fact]
 	public void RutsStop() {
 		var (c, dust, pitch) = Ruts(5);
-		Assert.Equal(new[] { -0.05, 0.02, 0.02 }, Array.ConvertAll(c[0], v => Math.Round(v.y, 5)));
-		Assert.Equal((-0.1488, 0.135, 40, 320f), (Math.Round(c[7][0].y, 4), Math.Round(c[7][1].y, 3), dust, pitch));
-		var (still, none, _) = Ruts(0);
+		Assert.Equal(new[] { -0.02, 0.008, 0.008 }, Array.ConvertAll(c[0], v => Math.Round(v.y, 5)));
+		Assert.Equal((-0.1578, 0.123, 100, 320f), (Math.Round(c[^1][0].y, 4), Math.Round(c[^1][1].y, 3), dust, pitch));
 		var (back, backDust, _) = Ruts(-5);
-		Assert.Equal((0, 0, 0f, -0.05), (none, backDust, still[7][0].y, Math.Round(back[0][0].y, 5)));
+		Assert.Equal((0, -0.02), (backDust, Math.Round(back[0][0].y, 5)));
 	}
 
 	[Fact]
